@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +22,29 @@ public abstract class Play {
 
 	protected static GameObject Find (string name) {
 		return GameObject.Find(name);
+	}
+
+	protected static T Get<T> (string name) {
+		return Find(name).GetComponent<T>();
+	}
+
+	protected static int Count (string name) {
+		return Engine.objects.Count(o => o.name == name && o.activeInHierarchy);
+	}
+
+	/// <summary>
+	/// What the example printed while the commands ran.
+	/// </summary>
+	protected static string Said (params string[] lines) {
+		TextWriter console = Console.Out;
+		StringWriter said = new StringWriter();
+		Console.SetOut(said);
+		try {
+			Run(lines);
+		} finally {
+			Console.SetOut(console);
+		}
+		return said.ToString();
 	}
 
 	/// <summary>
