@@ -19,5 +19,6 @@ public class OpenUrl : MonoBehaviour {
 	}
 
 	void OnClick () {
+		Application.OpenURL(andoidURL);
 	}
 }

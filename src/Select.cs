@@ -131,6 +131,12 @@ public class Select : MonoBehaviour {
 	}
 
 	public void ShowGameOver(){
+		if (gameContainer) {
+			gameContainer.SetActive (false);
+		}
+		if (endGameContainer) {
+			endGameContainer.SetActive (true);
+		}
 	}
 	
 	public void Load(){
