@@ -13,6 +13,10 @@ public class Teleport : MonoBehaviour {
 		exitPoint.GetComponent<Renderer>().enabled = false;
 	}
 	
+	void OnDestroy(){
+		TeleportsController.teleports.Remove(this);
+	}
+
 	// Update is called once per frame
 	void Update () {
 		UpdateActivator ();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class TeleportsController : MonoBehaviour {
 
 	/// <summary>
-	/// Static, so entries from earlier scenes stay in the list after a scene change.
+	/// Static; a teleport leaves it when it is destroyed, so only the loaded scene's teleports stay.
 	/// </summary>
 	public static List<Teleport> teleports = new List<Teleport>();
 
