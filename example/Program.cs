@@ -84,7 +84,7 @@ public static class Program {
 	}
 
 	static string Text (object value) {
-		if (value is Object) return (Object)value ? ((Object)value).name : "None";
+		if (value == null || value is Object) return (Object)value ? ((Object)value).name : "None";
 		if (value is IEnumerable && !(value is string)) return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Text)) + "]";
 		return value + "";
 	}
