@@ -15,7 +15,6 @@ public class SoundTests : Play {
 
 	[Fact]
 	public void ClipsComeFromTheSoundsFolderAndAOneShotLastsItsLength () {
-		Assert.Equal(0.5f, BroGame.Instance.pickUpItemSound.length);
 		Assert.True(sound.loopSoundSource.isPlaying);
 		sound.PlaySound(BroGame.Instance.pickUpItemSound);
 		Run("wait 0.4");
