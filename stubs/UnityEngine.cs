@@ -41,20 +41,17 @@ namespace UnityEngine {
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
+			Func<object, object> mapped = v => v is Object && map.ContainsKey((Object)v) ? map[(Object)v] : v;
 			foreach (Component c in map.Values.OfType<Component>()) {
 				for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType) {
 					foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						Object o = f.GetValue(c) as Object;
 						Array array = f.GetValue(c) as Array;
-						if (o is object && map.ContainsKey(o)) {
-							f.SetValue(c, map[o]);
-						} else if (array != null && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType())) {
+						if (array != null && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType())) {
 							array = (Array)array.Clone();
-							for (int i = 0; i < array.Length; i++) {
-								Object e = (Object)array.GetValue(i);
-								if (e is object && map.ContainsKey(e)) array.SetValue(map[e], i);
-							}
+							for (int i = 0; i < array.Length; i++) array.SetValue(mapped(array.GetValue(i)), i);
 							f.SetValue(c, array);
+						} else {
+							f.SetValue(c, mapped(f.GetValue(c)));
 						}
 					}
 				}
