@@ -40,7 +40,7 @@ public class BroGame : MonoBehaviour {
 		// Frozen until Open sets timeScale back to 1, so nothing scaled moves before a house and
 		// mouse are chosen.
 		Time.timeScale = 0f;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization

@@ -28,6 +28,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>
 	/// Kept in memory for the run of the program.
 	/// </summary>
